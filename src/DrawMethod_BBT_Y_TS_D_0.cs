@@ -59,7 +59,7 @@ namespace DrawMethod_BBT_Y_TS_D_0
                 Point[] tempPoints = { new Point(WZK1, -a + LTSH - TSHH1, -lDeviation + lLargeH), new Point(WZK1, -a + LTSH, -lDeviation + lLargeH), new Point(WZK1, -a + LTSH, -ZBGD), new Point(WZK1, -a + LTSH - TSHH1, -ZBGD) }; //X轴方向板材边框，第一块
                 Point[] tempPoints1 = { new Point(WZK1 - TSW3, -a + LTSH + c - TSHH1, -lDeviation + lSmallH), new Point(WZK1 - TSW3, -a + LTSH + c, -lDeviation + lSmallH), new Point(WZK1 - TSW3, -a + LTSH + c, -ZBGD), new Point(WZK1 - TSW3, -a + LTSH + c - TSHH1, -ZBGD) };//凸榫，上下平齐
                 Point[] tempPoints2 = { new Point(WZK1 - TSW3, -a + LTSH + c - TSHH2, -lDeviation + lSmallH), new Point(WZK1 - TSW3, -a + LTSH + c, -lDeviation + lSmallH), new Point(WZK1 - TSW3, -a + LTSH + c, -ZBGD), new Point(WZK1 - TSW3, -a + LTSH + c - TSHH2, -ZBGD) };//2号块，上下平齐 
-                Point[] tempPoints3 = { new Point(-TSW1, LTSH - a + c2 - TSHH2, -lDeviation + lSmallH2), new Point(-TSW1, LTSH - a + c2, -lDeviation + lSmallH2), new Point(-TSW1, LTSH - a + c2, -ZBGD), new Point(-TSW1, LTSH - a + c2 - TSHH2, -ZBGD) };//榫卯右下角
+                Point[] tempPoints3 = { new Point(TSW1, LTSH - a + c2 - TSHH2, -lDeviation + lSmallH2), new Point(TSW1, LTSH - a + c2, -lDeviation + lSmallH2), new Point(TSW1, LTSH - a + c2, -ZBGD), new Point(TSW1, LTSH - a + c2 - TSHH2, -ZBGD) };//榫卯右下角
 
                 ulong tid1 = CCreateObject.CreatePline(ref tempPoints[0], tempPoints.Length, true);
                 ulong tid2 = CCreateObject.CreatePline(ref tempPoints1[0], tempPoints1.Length, true);

@@ -43,7 +43,7 @@ namespace DrawMethod_BBT_Y_TS_D_0.Tests
             // a = 30 degrees: 1 / sin a = 2 and the Y offsets take tan 60 degrees = √3; P = 45 degrees: tan P = 1.
             double r3 = Math.Sqrt(3);
             var solid = Assert.Single(CCreateObject.Objects).Value;
-            var outlines = new[] { Outline(70, 20 - 70 * r3, 50, -3), Outline(62, 20 - 62 * r3, 50, 13), Outline(62, 20 - 62 * r3, 40, 13), Outline(-30, 20 - 30 * r3, 40, 77) };
+            var outlines = new[] { Outline(70, 20 - 70 * r3, 50, -3), Outline(62, 20 - 62 * r3, 50, 13), Outline(62, 20 - 62 * r3, 40, 13), Outline(30, 20 - 30 * r3, 40, 77) };
             Assert.Equal(outlines.Select(Text), solid.Outlines.Select(Text));
             Assert.Equal(30, solid.TurnZ);
             Assert.Equal((100.0, 200.0, 7.0), (solid.Move.X, solid.Move.Y, solid.Move.Z));

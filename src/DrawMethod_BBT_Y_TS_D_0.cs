@@ -45,7 +45,7 @@ namespace DrawMethod_BBT_Y_TS_D_0
 
                 // Offset along Y from the angle between a and 90 degrees; at a of 90 it is zero,
                 // so the outlines line up without shear.
-                double a = WZK1 * Math.Tan(Math.Abs(ArcToA - Math.PI / 2));
+                double widthOffset = WZK1 * Math.Tan(Math.Abs(ArcToA - Math.PI / 2));
                 double c = TSW3 * Math.Tan(Math.Abs(ArcToA - Math.PI / 2));
                 double c2 = TSW2 * Math.Tan(Math.Abs(ArcToA - Math.PI / 2));
 
@@ -56,10 +56,10 @@ namespace DrawMethod_BBT_Y_TS_D_0
 
                 // Each pair of closed outlines forms the two ends of one loft, so both arrays in a
                 // pair must keep the same point count and corner order.
-                Point[] tempPoints = { new Point(WZK1, -a + LTSH - TSHH1, -lDeviation + lLargeH), new Point(WZK1, -a + LTSH, -lDeviation + lLargeH), new Point(WZK1, -a + LTSH, -ZBGD), new Point(WZK1, -a + LTSH - TSHH1, -ZBGD) }; //X轴方向板材边框，第一块
-                Point[] tempPoints1 = { new Point(WZK1 - TSW3, -a + LTSH + c - TSHH1, -lDeviation + lSmallH), new Point(WZK1 - TSW3, -a + LTSH + c, -lDeviation + lSmallH), new Point(WZK1 - TSW3, -a + LTSH + c, -ZBGD), new Point(WZK1 - TSW3, -a + LTSH + c - TSHH1, -ZBGD) };//凸榫，上下平齐
-                Point[] tempPoints2 = { new Point(WZK1 - TSW3, -a + LTSH + c - TSHH2, -lDeviation + lSmallH), new Point(WZK1 - TSW3, -a + LTSH + c, -lDeviation + lSmallH), new Point(WZK1 - TSW3, -a + LTSH + c, -ZBGD), new Point(WZK1 - TSW3, -a + LTSH + c - TSHH2, -ZBGD) };//2号块，上下平齐 
-                Point[] tempPoints3 = { new Point(TSW1, LTSH - a + c2 - TSHH2, -lDeviation + lSmallH2), new Point(TSW1, LTSH - a + c2, -lDeviation + lSmallH2), new Point(TSW1, LTSH - a + c2, -ZBGD), new Point(TSW1, LTSH - a + c2 - TSHH2, -ZBGD) };//榫卯右下角
+                Point[] tempPoints = { new Point(WZK1, -widthOffset + LTSH - TSHH1, -lDeviation + lLargeH), new Point(WZK1, -widthOffset + LTSH, -lDeviation + lLargeH), new Point(WZK1, -widthOffset + LTSH, -ZBGD), new Point(WZK1, -widthOffset + LTSH - TSHH1, -ZBGD) }; //X轴方向板材边框，第一块
+                Point[] tempPoints1 = { new Point(WZK1 - TSW3, -widthOffset + LTSH + c - TSHH1, -lDeviation + lSmallH), new Point(WZK1 - TSW3, -widthOffset + LTSH + c, -lDeviation + lSmallH), new Point(WZK1 - TSW3, -widthOffset + LTSH + c, -ZBGD), new Point(WZK1 - TSW3, -widthOffset + LTSH + c - TSHH1, -ZBGD) };//凸榫，上下平齐
+                Point[] tempPoints2 = { new Point(WZK1 - TSW3, -widthOffset + LTSH + c - TSHH2, -lDeviation + lSmallH), new Point(WZK1 - TSW3, -widthOffset + LTSH + c, -lDeviation + lSmallH), new Point(WZK1 - TSW3, -widthOffset + LTSH + c, -ZBGD), new Point(WZK1 - TSW3, -widthOffset + LTSH + c - TSHH2, -ZBGD) };//2号块，上下平齐 
+                Point[] tempPoints3 = { new Point(TSW1, LTSH - widthOffset + c2 - TSHH2, -lDeviation + lSmallH2), new Point(TSW1, LTSH - widthOffset + c2, -lDeviation + lSmallH2), new Point(TSW1, LTSH - widthOffset + c2, -ZBGD), new Point(TSW1, LTSH - widthOffset + c2 - TSHH2, -ZBGD) };//榫卯右下角
 
                 ulong tid1 = CCreateObject.CreatePline(ref tempPoints[0], tempPoints.Length, true);
                 ulong tid2 = CCreateObject.CreatePline(ref tempPoints1[0], tempPoints1.Length, true);
